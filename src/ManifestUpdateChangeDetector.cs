@@ -30,6 +30,7 @@ namespace Xamarin.Android.Tools.ResourceProcessors
 
 		public static IEnumerable<ManifestUpdateSnapshotItem> SnapshotManifestReferences (ProjectResourceSet project, string androidManifestPath)
 		{
+			using var md5 = MD5.Create ();
 			// collect android resource references
 			foreach (var r in AndroidManifestParser.GetAllResourceReferences (androidManifestPath)) {
 				var resolved = project.ResolveReference (r);
@@ -43,7 +44,7 @@ namespace Xamarin.Android.Tools.ResourceProcessors
 					// ToLogString writes as [FAILED].
 					yield return new ManifestUpdateSnapshotItem () {
 						Reference = r.ToString (),
-						Md5Sum = resolved.ResolvedFile != null ? HashFile (resolved.ResolvedFile.FullPath, MD5.Create ()) : null,
+						Md5Sum = resolved.ResolvedFile != null ? HashFile (resolved.ResolvedFile.FullPath, md5) : null,
 						XmlValue = resolved.ResolvedXmlItem != null ? resolved.ResolvedXmlItem.Value : null,
 						Success = resolved.Success
 					};

@@ -20,7 +20,7 @@ namespace Xamarin.Android.Tools.ResourceProcessors
 		{
 			var ret = new ManifestUpdateSnapshot ();
 			foreach (var line in logString.Split ('\n')) {
-				var trimmed = line.Trim ();
+				var trimmed = line.TrimStart ().TrimEnd ('\r');
 				if (trimmed.Length == 0)
 					continue;
 				// For "[FILE]a;b" the hint is "[FILE]", res is "a" and val is "b". Only the first
