@@ -19,15 +19,15 @@ namespace Xamarin.Android.Tools.ResourceProcessors
 			}
 			// When the category maps to no resource folder and to no value category, the file
 			// lookup below still runs with ResourceCategory.Other.
-			var resinfo = ResourceConversion.ResourceDirectoryFromName (reference.Category);
-			if (resinfo == ResourceCategory.Other) {
-				var val = ResourceConversion.ValueCategoryFromName (reference.Category);
-				if (val != XmlValueCategory.Other) {
-					var valueItem = directory.GetValuesOf (val).FirstOrDefault (v => v.Name == reference.Identifier);
+			var resourceCategory = ResourceConversion.ResourceDirectoryFromName (reference.Category);
+			if (resourceCategory == ResourceCategory.Other) {
+				var valueCategory = ResourceConversion.ValueCategoryFromName (reference.Category);
+				if (valueCategory != XmlValueCategory.Other) {
+					var valueItem = directory.GetValuesOf (valueCategory).FirstOrDefault (v => v.Name == reference.Identifier);
 					return new ResourceResolution { Source = reference, Success = valueItem != null, ResolvedXmlItem = valueItem };
 				}
 			}
-			var resfile = directory.GetResourcesOf (resinfo).FirstOrDefault (a => a.FileNameAsId == reference.Identifier);
+			var resfile = directory.GetResourcesOf (resourceCategory).FirstOrDefault (a => a.FileNameAsId == reference.Identifier);
 			return new ResourceResolution { Source = reference, Success = resfile != null, ResolvedFile = resfile };
 		}
 
