@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Collections;
 using System.Security.Cryptography;
 
 namespace Xamarin.Android.Tools.ResourceProcessors
